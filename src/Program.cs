@@ -9,7 +9,7 @@ namespace cw2
         static void Main(string[] args)
         {
  
-            string nameFile = "Data\\dane.csv";
+            string nameFile = "Data/dane.csv";
             List<Student> data = new List<Student>();
             List<string[]> bad = new List<string[]>();
             FileInfo fileInfo = new FileInfo(nameFile);
@@ -26,16 +26,14 @@ namespace cw2
                     if(tab.Length != 9)
                     {
                         bad.Add(tab);
-                        // Processing stops at the first rejected row; later rows are never read,
-                        // and only that one row reaches the log.
-                        break;
+                        continue;
                     }
                     // This check only runs on nine-field rows, so indexing 0 to 8 inside it is in
                     // range.
                     if(empty(tab))
                     {
                         bad.Add(tab);
-                        break;
+                        continue;
                     }
                     Student student = new Student { Imie = tab[0], Nazwisko = tab[1], Dzial = tab[2], System = tab[3], Index = tab[4], Urodziny = tab[5], Email = tab[6], Ojciec = tab[7], Matka = tab[8] };
                     // Compared before adding, so the first occurrence is kept and its repeat is
@@ -43,7 +41,7 @@ namespace cw2
                     if (cont(student , data))
                     {
                         bad.Add(tab);
-                        break;
+                        continue;
                     }
 
                     data.Add(student);
