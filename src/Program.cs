@@ -30,7 +30,7 @@ namespace cw2
                     }
                     // This check only runs on nine-field rows, so indexing 0 to 8 inside it is in
                     // range.
-                    if(empty(tab))
+                    if(hasSpace(tab))
                     {
                         bad.Add(tab);
                         continue;
@@ -57,7 +57,7 @@ namespace cw2
 
 
         }
-        static bool empty(string[] ar)
+        static bool hasSpace(string[] ar)
         {
             // Assumes at least nine elements; the caller guarantees exactly nine.
             for(int i = 0; i < 9; i++)
