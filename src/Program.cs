@@ -46,11 +46,11 @@ namespace cw2
 
                     data.Add(student);
                 }
-                string akk = JsonSerializer.Serialize<List<Student>>(data);
+                string json = JsonSerializer.Serialize<List<Student>>(data);
 
                 // Both files are written relative to the working directory, replacing any existing
                 // content.
-                File.WriteAllText("data.json", akk);
+                File.WriteAllText("data.json", json);
                 string txt = JsonSerializer.Serialize<List<string[]>>(bad);
                 File.WriteAllText("log.txt", txt);
             }
